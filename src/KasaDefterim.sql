@@ -1,0 +1,14 @@
+CREATE TABLE Guncelleme (Surum TEXT, UpdateSurum TEXT, DataSurum TEXT);
+CREATE TABLE Bilgiler (Tarih TEXT, Marka TEXT, IsletimSistemi TEXT, Islemci TEXT, UrunKod TEXT, Il TEXT, Ilce TEXT, Firma TEXT, Unvan TEXT, Gsm TEXT, Mail TEXT, Lisans TEXT, Ucret TEXT);
+CREATE TABLE durum (Kimlik INTEGER PRIMARY KEY AUTOINCREMENT, vtarih TEXT, pstutar TEXT, tarih TEXT, aciklama TEXT, hesap TEXT, kart TEXT, gelen TEXT, gider TEXT, kod TEXT, tur TEXT, odeme TEXT, satis TEXT, pos TEXT, turgorunen TEXT);
+CREATE TABLE firma (firma TEXT);
+CREATE TABLE hesaplar (HesapAdi TEXT, Bakiye TEXT);
+CREATE TABLE ilkgiris (durum TEXT, yardim TEXT);
+CREATE TABLE bankaoran (hesapp TEXT, a1 TEXT, a2 TEXT, a3 TEXT, a4 TEXT, a5 TEXT, a6 TEXT, a7 TEXT, a8 TEXT, a9 TEXT, a10 TEXT, a11 TEXT, a12 TEXT, a13 TEXT, a14 TEXT, a15 TEXT, a16 TEXT);
+CREATE TABLE yedekyeri (yer TEXT);
+CREATE TABLE sifre (sifre TEXT);
+INSERT INTO Guncelleme VALUES ('1.0', '1.0', '1.0');
+INSERT INTO firma VALUES ('');
+INSERT INTO ilkgiris VALUES ('0', '0');
+INSERT INTO yedekyeri VALUES ('');
+INSERT INTO sifre VALUES ('');
