@@ -23,7 +23,7 @@ namespace KasaDefterim
         }
         public static SQLiteConnection getdata2()
         {
-            return new SQLiteConnection("Data Source=KasaDefterimEski.db;FailIfMissing=True");
+            return new SQLiteConnection("Data Source=KasaDefterimEski.db");
         }
     }
 }

@@ -27,7 +27,6 @@ namespace KasaDefterim
         {
             Environment.CurrentDirectory = eskiKlasor;
             Thread.CurrentThread.CurrentCulture = eskiKultur;
-            SQLiteConnection.ClearAllPools();
             Directory.Delete(klasor, true);
         }
 
@@ -156,7 +155,6 @@ namespace KasaDefterim
         public void EskiVeriler_OncekiSurumunDosyasindan()
         {
             Calistir("insert into durum (aciklama) values ('eski')");
-            SQLiteConnection.ClearAllPools();
             File.Copy("KasaDefterim.db", "KasaDefterimEski.db");
             Calistir("insert into durum (aciklama) values ('yeni')");
             Assert.Equal(new[] { "eski" }, Aciklamalar(SqliteSelect.eskiveriler()));
