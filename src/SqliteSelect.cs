@@ -105,7 +105,7 @@ namespace KasaDefterim
                 Command.Parameters.AddWithValue("@kod", kod);
                 conn.Open();
                 object value = Command.ExecuteScalar();
-                return value.ToString();
+                return Convert.ToString(value);
             }
         }
 
