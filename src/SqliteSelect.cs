@@ -167,8 +167,8 @@ namespace KasaDefterim
                 DataSet dataset = new DataSet();
                 adapter.Fill(dataset);
                 table = dataset.Tables[0];
-                String bakiye = table.Rows[0][0].ToString();
-                return bakiye;
+                String deger = table.Rows[0][0].ToString();
+                return deger;
             }
         }
         public static DataTable BankalariGetir()
@@ -198,8 +198,8 @@ namespace KasaDefterim
                 DataSet dataset = new DataSet();
                 adapter.Fill(dataset);
                 table = dataset.Tables[0];
-                String bakiye = table.Rows[0][0].ToString();
-                return bakiye;
+                String deger = table.Rows[0][0].ToString();
+                return deger;
             }
         }
         public static decimal ToplamGosterimler(String tarih1,string tarih2, String tur)
