@@ -54,7 +54,6 @@ namespace KasaDefterim
         }
         public static String kod()
         {
-            DataTable table = new DataTable();
             using (SQLiteConnection conn = SqliteConnections.getdata())
             {
                 SQLiteCommand Command = new SQLiteCommand("select MAX(Kimlik) from durum", conn);
